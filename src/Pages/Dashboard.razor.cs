@@ -43,8 +43,8 @@ public partial class Dashboard : ComponentBase
 
         try
         {
-            await LoadAsync();
             showAlert = false;
+            await LoadAsync();
         }
         catch (HttpRequestException e)
         {

@@ -1,0 +1,9 @@
+namespace Dream.Webservice.Shared.Models.Pages;
+
+public class BackupPageModel
+{
+	public string Message { get; set; } = "";
+	public StatusDashboard Status { get; set; }
+	public DateTime LastStatusChangeAt { get; set; }
+	public DateTime LastCommunicationAt { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace Dream.Webservice.Shared.Models.Psc;
+
+public class AuthenticationInfo
+{
+}
