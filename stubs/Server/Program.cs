@@ -10,6 +10,7 @@ builder.WebHost.UseStaticWebAssets();
 var app = builder.Build();
 var json = new JsonSerializerOptions(JsonSerializerDefaults.Web) { Converters = { new JsonStringEnumConverter() } };
 Data Load() => JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(app.Environment.ContentRootPath, "data.json")), json)!;
+Client? Find(int clientId) => Load().Clients.Find(c => c.Cod == clientId);
 
 app.UseBlazorFrameworkFiles();
 app.UseStaticFiles();
@@ -27,6 +28,13 @@ app.MapGet("/Dashboard", () =>
 		BackupEntries = Worst(c => c.Backup.Select(r => r.Status))
 	};
 });
+
+app.MapPut("/Dashboard/GetCliente", (int clientId) => Find(clientId) is { } c
+	? Results.Ok(new Cliente { Cod = c.Cod, Nome = c.Nome, Logo = c.Logo })
+	: Results.NotFound());
+app.MapPut("/Sincron/GetClientInfo", (int clientId) => Find(clientId)?.Sincron ?? []);
+app.MapPut("/Whats/GetClientInfo", (int clientId) => Find(clientId)?.Whats ?? []);
+app.MapPut("/Backup/GetClientInfo", (int clientId) => Find(clientId)?.Backup ?? []);
 
 app.MapFallbackToFile("index.html");
 app.Run();
