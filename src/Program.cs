@@ -6,17 +6,18 @@ using Refit;
 
 var builder = WebAssemblyHostBuilder.CreateDefault(args);
 builder.RootComponents.Add<App>("#app");
-Program.AddServices(builder.Services, new Uri(builder.HostEnvironment.BaseAddress));
+Program.AddServices(builder.Services, builder.Configuration, new Uri(builder.HostEnvironment.BaseAddress));
 
 await builder.Build().RunAsync();
 
 partial class Program
 {
-	public static void AddServices(IServiceCollection services, Uri baseAddress)
+	public static void AddServices(IServiceCollection services, IConfiguration configuration, Uri baseAddress)
 	{
 		// The pages tell a lost connection by the HttpRequestException itself, so Refit hands it on unwrapped.
 		var settings = new RefitSettings { TransportExceptionFactory = (_, e, _) => e };
 		services.AddRefitGeneratedClient<ICliente>(settings).ConfigureHttpClient(c => c.BaseAddress = baseAddress);
 		services.AddRadzenComponents();
+		services.AddOidcAuthentication(o => configuration.Bind("Oidc", o.ProviderOptions));
 	}
 }

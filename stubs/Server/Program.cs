@@ -1,5 +1,10 @@
-// Stand-in for the servers that Dream.Webservice.Client talks to: the web service, which also hosts the client.
+// Stand-in for the servers that Dream.Webservice.Client talks to: the web service, which also hosts the client,
+// and a plain OpenID Connect sign-in provider under /oidc (code flow with PKCE, unsigned id_token).
 // Every answer is computed from data.json, read on each request, and from the request.
+using System.Buffers.Text;
+using System.Collections.Concurrent;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using Dream.Webservice.Shared.Models;
@@ -35,6 +40,45 @@ app.MapPut("/Dashboard/GetCliente", (int clientId) => Find(clientId) is { } c
 app.MapPut("/Sincron/GetClientInfo", (int clientId) => Find(clientId)?.Sincron ?? []);
 app.MapPut("/Whats/GetClientInfo", (int clientId) => Find(clientId)?.Whats ?? []);
 app.MapPut("/Backup/GetClientInfo", (int clientId) => Find(clientId)?.Backup ?? []);
+
+var codes = new ConcurrentDictionary<string, (string Name, string Nonce, string Challenge, string ClientId)>();
+var signedIn = new ConcurrentDictionary<string, string>();
+string Issuer(HttpRequest r) => $"{r.Scheme}://{r.Host}/oidc";
+string Bearer(HttpRequest r) => r.Headers.Authorization.ToString().Replace("Bearer ", "");
+
+app.MapGet("/oidc/.well-known/openid-configuration", (HttpRequest r) => new Dictionary<string, string>
+{
+	["issuer"] = Issuer(r),
+	["authorization_endpoint"] = Issuer(r) + "/authorize",
+	["token_endpoint"] = Issuer(r) + "/token",
+	["userinfo_endpoint"] = Issuer(r) + "/userinfo",
+	["end_session_endpoint"] = Issuer(r) + "/logout"
+});
+app.MapGet("/oidc/authorize", () => Results.Content("<form method=post>Nome: <input name=name> <button>Entrar</button></form>", "text/html"));
+app.MapPost("/oidc/authorize", async (HttpRequest r) =>
+{
+	var q = r.Query;
+	var code = Guid.NewGuid().ToString("N");
+	codes[code] = ((await r.ReadFormAsync())["name"].ToString(), q["nonce"].ToString(), q["code_challenge"].ToString(), q["client_id"].ToString());
+	return Results.Redirect($"{q["redirect_uri"]}?code={code}&state={Uri.EscapeDataString(q["state"].ToString())}");
+});
+app.MapPost("/oidc/token", async (HttpRequest r) =>
+{
+	var form = await r.ReadFormAsync();
+	if (!codes.TryRemove(form["code"].ToString(), out var c)
+		|| Base64Url.EncodeToString(SHA256.HashData(Encoding.ASCII.GetBytes(form["code_verifier"].ToString()))) != c.Challenge)
+		return Results.BadRequest(new { error = "invalid_grant" });
+	var now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	var claims = new { iss = Issuer(r), aud = c.ClientId, sub = c.Name, name = c.Name, nonce = c.Nonce, iat = now, exp = now + 3600 };
+	var accessToken = Guid.NewGuid().ToString("N");
+	signedIn[accessToken] = c.Name;
+	var idToken = $"{Base64Url.EncodeToString("{\"alg\":\"none\"}"u8)}.{Base64Url.EncodeToString(JsonSerializer.SerializeToUtf8Bytes(claims))}.";
+	return Results.Json(new { id_token = idToken, access_token = accessToken, token_type = "Bearer", expires_in = 3600 });
+});
+app.MapGet("/oidc/userinfo", (HttpRequest r) => signedIn.TryGetValue(Bearer(r), out var name)
+	? Results.Ok(new { sub = name, name })
+	: Results.Unauthorized());
+app.MapGet("/oidc/logout", (HttpRequest r) => Results.Redirect($"{r.Query["post_logout_redirect_uri"]}?state={r.Query["state"]}"));
 
 app.MapFallbackToFile("index.html");
 app.Run();

@@ -1,20 +1,12 @@
 using Bunit;
 using Dream.Webservice.Shared.Models;
 using Dream.Webservice.Shared.Models.Pages;
-using Microsoft.AspNetCore.Components;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Dream.Webservice.Client.Tests;
 
 public class DetailPageTests
 {
-	static IRenderedComponent<App> Open(BunitContext context, string path)
-	{
-		context.Services.GetRequiredService<NavigationManager>().NavigateTo(path);
-		return context.Render<App>();
-	}
-
 	static void ShowsTheClientAndReloadsItsRows(string service, Func<string, object> rows)
 	{
 		var message = "Sincronizado";
@@ -24,7 +16,7 @@ public class DetailPageTests
 			var path when path == $"/{service}/GetClientInfo?clientId=7" => Server.Json(new[] { rows(message) }),
 			var path => throw new InvalidOperationException(path)
 		});
-		var page = Open(context, $"/{service}Info/7");
+		var page = Server.Open(context, $"/{service}Info/7");
 
 		page.WaitForAssertion(() => Assert.Contains(message, page.FindAll("td").Select(c => c.TextContent.Trim())));
 		Assert.Equal(("Mercado", "7"), (page.Find("h2").TextContent, page.Find("em").TextContent));
@@ -50,9 +42,9 @@ public class DetailPageTests
 	{
 		var requests = 0;
 		using var context = Server.Context(_ => { requests++; throw new InvalidOperationException(); });
-		Assert.Empty(Open(context, "/SincronInfo/abc").FindAll("td span"));
-		Assert.Empty(Open(context, "/WhatsInfo/abc").FindAll("td span"));
-		Assert.Empty(Open(context, "/BackupInfo/abc").FindAll("td span"));
+		Assert.Empty(Server.Open(context, "/SincronInfo/abc").FindAll("td span"));
+		Assert.Empty(Server.Open(context, "/WhatsInfo/abc").FindAll("td span"));
+		Assert.Empty(Server.Open(context, "/BackupInfo/abc").FindAll("td span"));
 		Assert.Equal(0, requests);
 	}
 }

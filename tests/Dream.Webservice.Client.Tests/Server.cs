@@ -1,7 +1,11 @@
 using System.Net;
 using System.Net.Http.Json;
 using Bunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
 using Microsoft.Extensions.Http;
 
 namespace Dream.Webservice.Client.Tests;
@@ -18,8 +22,16 @@ class Server(Func<HttpRequestMessage, HttpResponseMessage> answer) : HttpMessage
 	{
 		var context = new BunitContext();
 		context.JSInterop.Mode = JSRuntimeMode.Loose;
-		Program.AddServices(context.Services, new Uri("http://localhost/"));
+		context.Services.RemoveAll<AuthenticationStateProvider>();
+		var settings = Path.Combine(AppContext.BaseDirectory, "../../../../../src/wwwroot/appsettings.json");
+		Program.AddServices(context.Services, new ConfigurationBuilder().AddJsonFile(settings).Build(), new Uri("http://localhost/"));
 		context.Services.ConfigureAll<HttpClientFactoryOptions>(o => o.HttpMessageHandlerBuilderActions.Add(b => b.PrimaryHandler = new Server(answer)));
 		return context;
+	}
+
+	public static IRenderedComponent<App> Open(BunitContext context, string path)
+	{
+		context.Services.GetRequiredService<NavigationManager>().NavigateTo(path);
+		return context.Render<App>();
 	}
 }
