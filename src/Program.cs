@@ -17,6 +17,8 @@ partial class Program
 		// The pages tell a lost connection by the HttpRequestException itself, so Refit hands it on unwrapped.
 		var settings = new RefitSettings { TransportExceptionFactory = (_, e, _) => e };
 		services.AddRefitGeneratedClient<ICliente>(settings).ConfigureHttpClient(c => c.BaseAddress = baseAddress);
+		services.AddRefitGeneratedClient<ISafewebClient>(settings).ConfigureHttpClient(c => c.BaseAddress = baseAddress);
+		services.AddRefitGeneratedClient<IPscClient>(settings).ConfigureHttpClient(c => c.BaseAddress = new Uri(configuration["PscUrl"]!));
 		services.AddRadzenComponents();
 		services.AddOidcAuthentication(o => configuration.Bind("Oidc", o.ProviderOptions));
 	}

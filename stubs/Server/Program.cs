@@ -1,5 +1,6 @@
 // Stand-in for the servers that Dream.Webservice.Client talks to: the web service, which also hosts the client,
-// and a plain OpenID Connect sign-in provider under /oidc (code flow with PKCE, unsigned id_token).
+// a plain OpenID Connect sign-in provider under /oidc (code flow with PKCE, unsigned id_token), and the PSC signing
+// service under /psc, which signs with an RSA key made at start.
 // Every answer is computed from data.json, read on each request, and from the request.
 using System.Buffers.Text;
 using System.Collections.Concurrent;
@@ -9,6 +10,7 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using Dream.Webservice.Shared.Models;
 using Dream.Webservice.Shared.Models.Pages;
+using Dream.Webservice.Shared.Models.Psc;
 
 var builder = WebApplication.CreateBuilder(args);
 builder.WebHost.UseStaticWebAssets();
@@ -80,8 +82,33 @@ app.MapGet("/oidc/userinfo", (HttpRequest r) => signedIn.TryGetValue(Bearer(r), 
 	: Results.Unauthorized());
 app.MapGet("/oidc/logout", (HttpRequest r) => Results.Redirect($"{r.Query["post_logout_redirect_uri"]}?state={r.Query["state"]}"));
 
+bool KnownApp(string id, string secret) => Load().Apps.Exists(a => a.ClientId == id && a.ClientSecret == secret);
+bool KnownUser(string name, string password) => Load().Users.Exists(u => u.Username == name && u.Password == password);
+var pscTokens = new ConcurrentDictionary<string, bool>();
+var key = RSA.Create(2048);
+
+app.MapPut("/SafeWeb/AuthenticateClient", (AuthenticationInfo i) => KnownUser(i.Username, i.Password) ? Results.Ok() : Results.Unauthorized());
+app.MapPost("/psc/authorize-ca", (TrustedApp a) => KnownApp(a.ClientId, a.ClientSecret)
+	? Results.Ok(new PscAuth { AccessToken = Guid.NewGuid().ToString("N") })
+	: Results.Unauthorized());
+app.MapPost("/psc/pwd_authorize", (PscAuthorizationInfo i) =>
+{
+	if (!KnownApp(i.ClientId, i.ClientSecret) || !KnownUser(i.Username, i.Password))
+		return Results.Unauthorized();
+	var token = Guid.NewGuid().ToString("N");
+	pscTokens[token] = true;
+	return Results.Ok(new PscToken { AccessToken = token, ExpiresIn = 3600 });
+});
+app.MapPost("/psc/signature-icp", async (HttpRequest r) =>
+{
+	if (!pscTokens.ContainsKey(Bearer(r)))
+		return Results.Unauthorized();
+	var content = Convert.FromBase64String((await r.ReadFormAsync())["content"].ToString());
+	return Results.Ok(new PscSignedFile { Signature = Convert.ToBase64String(key.SignData(content, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)) });
+});
+
 app.MapFallbackToFile("index.html");
 app.Run();
 
 record Client(int Cod, string Nome, string? Logo, List<SincronPageModel> Sincron, List<WhatsPageModel> Whats, List<BackupPageModel> Backup);
-record Data(List<Client> Clients);
+record Data(List<Client> Clients, List<AuthenticationInfo> Users, List<TrustedApp> Apps);

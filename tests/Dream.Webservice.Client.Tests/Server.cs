@@ -13,8 +13,12 @@ namespace Dream.Webservice.Client.Tests;
 // The server's side of each test: every request the client sends goes to the test's answer.
 class Server(Func<HttpRequestMessage, HttpResponseMessage> answer) : HttpMessageHandler
 {
-	protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken _) =>
-		Task.FromResult(answer(request));
+	protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken _)
+	{
+		var response = answer(request);
+		response.RequestMessage = request;
+		return Task.FromResult(response);
+	}
 
 	public static HttpResponseMessage Json(object value) => new(HttpStatusCode.OK) { Content = JsonContent.Create(value) };
 
