@@ -3,6 +3,7 @@ using Dream.Webservice.Shared.Models;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Radzen;
+using Refit;
 
 namespace Dream.Webservice.Client.Pages;
 
@@ -46,9 +47,9 @@ public partial class Dashboard : ComponentBase
             showAlert = false;
             await LoadAsync();
         }
-        catch (HttpRequestException e)
+        catch (Exception e) when (e is HttpRequestException or ApiException)
         {
-            if (e.StatusCode == null && !showAlert)
+            if (e is HttpRequestException { StatusCode: null } && !showAlert)
             {
                 showAlert = true;
                 await InvokeAsync(StateHasChanged);
@@ -61,7 +62,7 @@ public partial class Dashboard : ComponentBase
                     await InvokeAsync(StateHasChanged);
                 }
 
-                throw;
+                await DispatchExceptionAsync(e);
             }
         }
     }

@@ -1,9 +1,11 @@
+using System.Net;
 using System.Reflection;
 using Bunit;
 using Dream.Webservice.Client.Pages;
 using Dream.Webservice.Shared.Models;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
+using Refit;
 using Xunit;
 
 namespace Dream.Webservice.Client.Tests;
@@ -44,5 +46,18 @@ public class DashboardTests
 		reachable = true;
 		page.InvokeAsync(() => reload.Invoke(page.Instance, new object?[] { null }));
 		page.WaitForAssertion(() => Assert.DoesNotContain("Conexão perdida.", page.Markup));
+	}
+
+	[Fact]
+	public async Task AServerErrorOnAReloadGoesToTheRendererInsteadOfEndingTheApp()
+	{
+		var status = HttpStatusCode.OK;
+		using var context = Server.Context(_ => status == HttpStatusCode.OK ? Server.Json(statuses) : new(status));
+		var page = context.Render<Dashboard>();
+
+		status = HttpStatusCode.InternalServerError;
+		typeof(Dashboard).GetMethod("Reload", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(page.Instance, new object?[] { null });
+		var error = Assert.IsType<ApiException>(await context.Renderer.UnhandledException.WaitAsync(TimeSpan.FromSeconds(5)));
+		Assert.Equal(HttpStatusCode.InternalServerError, error.StatusCode);
 	}
 }
