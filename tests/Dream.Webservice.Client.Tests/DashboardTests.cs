@@ -20,6 +20,8 @@ public class DashboardTests
 		BackupEntries = { new() { ClientId = 1, Status = StatusDashboard.Ok } }
 	};
 
+	static readonly MethodInfo reload = typeof(Dashboard).GetMethod("Reload", BindingFlags.NonPublic | BindingFlags.Instance)!;
+
 	[Fact]
 	public void ShowsTheColumnsAndOpensTheServicePageOfAClickedClient()
 	{
@@ -38,7 +40,6 @@ public class DashboardTests
 		var reachable = true;
 		using var context = Server.Context(_ => reachable ? Server.Json(statuses) : throw new HttpRequestException("Failed to fetch"));
 		var page = context.Render<Dashboard>();
-		var reload = typeof(Dashboard).GetMethod("Reload", BindingFlags.NonPublic | BindingFlags.Instance)!;
 
 		reachable = false;
 		page.InvokeAsync(() => reload.Invoke(page.Instance, new object?[] { null }));
@@ -56,7 +57,7 @@ public class DashboardTests
 		var page = context.Render<Dashboard>();
 
 		status = HttpStatusCode.InternalServerError;
-		typeof(Dashboard).GetMethod("Reload", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(page.Instance, new object?[] { null });
+		reload.Invoke(page.Instance, new object?[] { null });
 		var error = Assert.IsType<ApiException>(await context.Renderer.UnhandledException.WaitAsync(TimeSpan.FromSeconds(5)));
 		Assert.Equal(HttpStatusCode.InternalServerError, error.StatusCode);
 	}
