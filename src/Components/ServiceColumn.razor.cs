@@ -23,9 +23,8 @@ public partial class ServiceColumn
 	{ get; set; }
 	private string GetCssClasses()
 	{
-		object css;
 		return Attributes != null
-			&& Attributes.TryGetValue("class", out css)
+			&& Attributes.TryGetValue("class", out var css)
 			&& !string.IsNullOrEmpty(Convert.ToString(css))
 			? $"{Class} {css}"
 			: Class;
