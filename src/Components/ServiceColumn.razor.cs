@@ -18,9 +18,8 @@ public partial class ServiceColumn
 	public int PageSize { get; set; }
 	[Parameter]
 	public EventCallback<ClientEntry> OnClientStatusClick { get; set; }
-	[Parameter(CaptureUnmatchedValues = true)] public IReadOnlyDictionary<string, object>
-		Attributes
-	{ get; set; }
+	[Parameter(CaptureUnmatchedValues = true)]
+	public IReadOnlyDictionary<string, object> Attributes { get; set; }
 	private string GetCssClasses()
 	{
 		return Attributes != null
