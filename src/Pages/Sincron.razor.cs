@@ -28,10 +28,9 @@ public partial class Sincron : ComponentBase
         }
     }
 
-
     private async Task OnReloadClicked(MouseEventArgs _)
     {
-            await LoadData();
-            await InvokeAsync(StateHasChanged);
+        await LoadData();
+        await InvokeAsync(StateHasChanged);
     }
 }
