@@ -73,22 +73,19 @@ public partial class Dashboard : ComponentBase
         await InvokeAsync(StateHasChanged);
     }
 
-    public Task SincronClientStatusClick(
-        ClientEntry entry)
+    public Task SincronClientStatusClick(ClientEntry entry)
     {
         NavigationManager.NavigateTo($"/SincronInfo/{entry.Id}");
         return Task.CompletedTask;
     }
 
-    public Task WhatsClientStatusClick(
-        ClientEntry entry)
+    public Task WhatsClientStatusClick(ClientEntry entry)
     {
         NavigationManager.NavigateTo($"/WhatsInfo/{entry.Id}");
         return Task.CompletedTask;
     }
 
-    public Task BackupClientStatusClick(
-        ClientEntry entry)
+    public Task BackupClientStatusClick(ClientEntry entry)
     {
         NavigationManager.NavigateTo($"/BackupInfo/{entry.Id}");
         return Task.CompletedTask;
